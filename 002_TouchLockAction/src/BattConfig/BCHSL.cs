@@ -61,9 +61,9 @@ namespace BattConfig {
                   // This converts HSL saturation to the HSV form (max-min)/max used to build the
                   // two mid values.
                   double saturation = (double)max_min/max;
-                  double hue = m_Hue * 6d;
-                  // Hue times six picks one of six 60-degree sectors; a hue of exactly 1 gives
-                  // sector 6, matches no case and yields grey.
+                  double hue = (m_Hue * 6d) % 6d;
+                  // Hue times six picks one of six 60-degree sectors; a hue of exactly 1 wraps to
+                  // sector 0, the same as hue 0.
                   sextant = (int)hue;
                   fract = (double) ( hue - sextant);
                   vsf = (double) (max * saturation * fract);

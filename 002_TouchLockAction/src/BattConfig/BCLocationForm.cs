@@ -514,8 +514,8 @@ namespace BattConfig
     }
 
     /// <summary>
-    /// Copies the stored portrait values, not what is on screen; in landscape the AutoSave below
-    /// then writes the on-screen landscape values over the copy.
+    /// Copies the stored portrait values, not what is on screen; the controls are reloaded before
+    /// the AutoSave below, so in landscape it saves the copy.
     /// </summary>
     private void buttonSameLandscape_Click(object sender, EventArgs e)
     {
@@ -523,6 +523,7 @@ namespace BattConfig
       BCSettings.ClockWidthLandscape = BCSettings.ClockWidth;
       BCSettings.ClockYLandscape = BCSettings.ClockY;
       BCSettings.ClockXLandscape = BCSettings.ClockX;
+      Init();
       AutoSave();
     }
 	} // End of Form Class

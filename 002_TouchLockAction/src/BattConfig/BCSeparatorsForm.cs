@@ -339,9 +339,9 @@ namespace BattConfig
 		private void menuItemAbout_Click(System.Object sender, System.EventArgs e)
 		{
 			AutoSave();
-			BCIndexForm indexForm = BCIndexForm.GetInstance();
-			indexForm.Owner = this.Owner;
-			indexForm.InitAndShow();
+			BCAboutBoxForm aboutForm = BCAboutBoxForm.GetInstance();
+			aboutForm.Owner = this.Owner;
+			aboutForm.InitAndShow();
 			this.Hide();
 		}
 

@@ -23,5 +23,21 @@ public struct BitmapData
 	public IntPtr Reserved;
 } ;
 
+/// <summary>
+/// Image information filled in by IImage.GetImageInfo; fields in native order.
+/// </summary>
+public struct ImageInfo
+{
+	public Guid RawDataFormat;
+	public PixelFormatID PixelFormat;
+	public uint Width;
+	public uint Height;
+	public uint TileWidth;
+	public uint TileHeight;
+	public double Xdpi;
+	public double Ydpi;
+	public uint Flags;
+} ;
+
 	#endregion
 }

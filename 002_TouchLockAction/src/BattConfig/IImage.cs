@@ -44,6 +44,25 @@ namespace BattConfig
       out IImage thumbImage);
   }
 
+  /// <summary>
+  /// The imaging factory; methods in native vtable order up to the one that is called.
+  /// </summary>
+  [Guid("327ABDA7-072B-11D3-9D7B-0000F81EF32E"),
+  ComImport(),
+  InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+  public interface BCIImagingFactory
+  {
+    uint CreateImageFromStream();
+
+    uint CreateImageFromFile();
+
+    uint CreateImageFromBuffer(
+      byte[] buffer,
+      uint size,
+      BufferDisposalFlag disposalFlag,
+      out IImage image);
+  }
+
   #endregion
 
 	#region Imaging Enumerations

@@ -143,7 +143,7 @@ namespace TouchLockAction
       {
         Log.Debug("Actions.SettingUnlockOnLightSensorTime(" + enable + ")");
       }
-      SetLockSettingsKeyValue("SettingUnlockOnLightSensorTime", enable);
+      SetLockSettingsKeyValue("UnlockOnLightSensorTime", enable);
     }
 
     public static void SettingLockTouchPanelOnly(bool enable)

@@ -333,10 +333,11 @@ namespace TouchLockAction
                             useProximity = true;
                             break;
                     }
-                    // Slider, stylus and zoombar are stored directly. Orientation, proximity and
+                    // Slider, stylus, proximity and zoombar are stored directly. Orientation and
                     // capacitive only choose the timer values below.
                     Settings.UseSlider = useSlider;
                     Settings.UseStylus = useStylus;
+                    Settings.UseProximity = useProximity;
                     // Orientation and proximity share both timers: 0 when neither is used,
                     // otherwise 5000 and 1500. For example, type 8 (proximity only) still gets
                     // CmdOrientationTime 5000.

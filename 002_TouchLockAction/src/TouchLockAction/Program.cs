@@ -18,8 +18,7 @@ namespace TouchLockAction
         static void Main(String[] args) 
         {
             Log.LogDebug = Settings.LogDebug;
-            // Concatenating the array prints its type name, not the arguments.
-            Log.Debug("Main() [" + args + "]");
+            Log.Debug("Main() [" + String.Join(" ", args) + "]");
             if (args == null || args.Length == 0) {
                 Actions.CheckLocalizationResources(); // check if resource dlls are present, else fail
                 // The interactive form always starts from the unlocked state.
