@@ -476,7 +476,9 @@ namespace BattConfig
 			// The number passed tells the picker which colour is being edited; the click handlers
 			// use 1 to 7, one per colour setting.
 			this.bcPicker.SetInitialized(what);
-			this.bcPicker.Show();
+			// The picker opens full screen, as every form on the phone, so that its back buffer,
+			// resized with it, holds the palette; a visible form cannot be shown as a dialog.
+			this.bcPicker.Size = Screen.PrimaryScreen.WorkingArea.Size;
 			// This form is hidden while the modal picker runs and shown again afterwards, so only
 			// one of the two is visible at a time.
 			this.Hide();
