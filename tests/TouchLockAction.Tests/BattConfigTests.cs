@@ -162,12 +162,9 @@ namespace TouchLockAction.Tests
                     // The palette shows the pure hue of the colour: red for (200, 100, 100), whose hue is 1.
                     picker.Refresh();
                     palette = Ui.Get<Bitmap>(picker, "m_backBuffer").GetPixel(150, 220);
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(picker, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 150, 220, 0) });
+                    Ui.MouseDown(picker, 150, 220);
                     fromPalette = BCSettings.LowColor;
-                    Control slider = Ui.Get<Control>(picker, "sliderPictureBox");
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+                    Ui.MouseDown(Ui.Get<Control>(picker, "sliderPictureBox"), 10, 10);
                     fromSlider = BCSettings.LowColor;
                     Ui.Get<NumericUpDown>(picker, "GreenNumericUpDown").Value = 64;
                     Ui.Click(picker, "menuItemOk");

@@ -23,7 +23,7 @@ namespace TouchLockAction.Tests
         /// <summary>Leaves a screen by Next and returns the screen that follows.</summary>
         static T Next<T>(Form form) where T : Form
         {
-            Ui.Click(form, form is ProximityForm ? "menuItemNext" : "menuItemNext");
+            Ui.Click(form, "menuItemNext");
             Assert.False(form.Visible);
             T next = Application.OpenForms.OfType<T>().Single();
             Assert.True(next.Visible);

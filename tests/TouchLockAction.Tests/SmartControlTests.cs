@@ -52,8 +52,7 @@ namespace TouchLockAction.Tests
             Assert.InRange(caption.Left + caption.Right - 120, -10, 10);
             Assert.InRange(caption.Top + caption.Bottom - 40, -10, 10);
 
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Ui.MouseDown(control, 5, 5);
             Bitmap down = Paint(control);
             Assert.Equal(Color.Yellow.ToArgb(), down.GetPixel(3, 3).ToArgb());
             Assert.False(Find(down, Color.Blue).IsEmpty);

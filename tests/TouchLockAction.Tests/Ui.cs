@@ -73,6 +73,13 @@ namespace TouchLockAction.Tests
             else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>Presses the mouse on a control, as a tap does.</summary>
+        public static void MouseDown(Control control, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
         /// <summary>
         /// Runs an action that opens a modal dialog, and hands the dialog to inside, which must close it.
         /// </summary>
