@@ -22,7 +22,7 @@ build() {
 display() {
   if [ -z "$DISPLAY" ]; then
     export DISPLAY=:99
-    pgrep -x Xvfb >/dev/null || { Xvfb :99 -screen 0 480x640x24 >/dev/null 2>&1 & sleep 1; }
+    pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 480x640x24 >/dev/null 2>&1 & sleep 1; }
   fi
 }
 

@@ -154,8 +154,9 @@ namespace TouchLockAction.Tests
                 {
                     Ui.Get<NumericUpDown>(picker, "RedNumericUpDown").Value = 200;
                     Ui.Get<NumericUpDown>(picker, "GreenNumericUpDown").Value = 100;
-                    Ui.Get<NumericUpDown>(picker, "BlueNumericUpDown").Value = 99;
+                    Ui.Get<NumericUpDown>(picker, "BlueNumericUpDown").Value = 98;
                     byNumber = BCSettings.LowColor;
+                    Ui.Click(picker, "buttonBlueUp");
                     Ui.Click(picker, "buttonBlueUp");
                     Assert.Equal(100, Ui.Get<NumericUpDown>(picker, "BlueNumericUpDown").Value);
                     byButton = BCSettings.LowColor;
@@ -169,7 +170,7 @@ namespace TouchLockAction.Tests
                     Ui.Get<NumericUpDown>(picker, "GreenNumericUpDown").Value = 64;
                     Ui.Click(picker, "menuItemOk");
                 });
-                Assert.Equal(200 + 100 * 256 + 99 * 65536, byNumber);
+                Assert.Equal(200 + 100 * 256 + 98 * 65536, byNumber);
                 Assert.Equal(200 + 100 * 256 + 100 * 65536, byButton);
                 Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), palette.ToArgb());
                 Assert.Equal(255, fromPalette);

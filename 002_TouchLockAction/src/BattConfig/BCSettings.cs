@@ -660,7 +660,7 @@ namespace BattConfig
             int currentValue = int.Parse(numericUpDown.Text);
             // Compares against Maximum so a value at Maximum is not increased past it.
             if (currentValue + 1 <= numericUpDown.Maximum) {
-                numericUpDown.Text = Convert.ToString(currentValue + 1);
+                numericUpDown.Value = currentValue + 1;
             }
         }
 
@@ -668,7 +668,7 @@ namespace BattConfig
         {
             int currentValue = int.Parse(numericUpDown.Text);
             if (currentValue > numericUpDown.Minimum) {
-                numericUpDown.Text = Convert.ToString(currentValue - 1);
+                numericUpDown.Value = currentValue - 1;
             }
         }
 
