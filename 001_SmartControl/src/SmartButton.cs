@@ -35,7 +35,9 @@ namespace SmartControl
             }
             // Subtracting 1 keeps the right and bottom edges inside the client area, because a
             // one-pixel pen outline reaches x+width.
-            e.Graphics.DrawRectangle(new Pen(Color.Black), 0, 0, ClientSize.Width-1, ClientSize.Height-1);
+            e.Graphics.DrawRectangle(Pens.Black, 0, 0, ClientSize.Width-1, ClientSize.Height-1);
+            ForeBrush.Dispose();
+            BackBrush.Dispose();
             base.OnPaint(e);
         }
     }

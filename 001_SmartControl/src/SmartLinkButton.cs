@@ -37,6 +37,8 @@ namespace SmartControl
                 // Centres the caption; e.g. a 100x30 client with 40x14 text draws at (30, 8).
                 e.Graphics.DrawString(Text, this.Font, ForeBrush, (ClientSize.Width - TextSize.Width) / 2, (ClientSize.Height - TextSize.Height) / 2);
             }
+            ForeBrush.Dispose();
+            BackBrush.Dispose();
             base.OnPaint(e);
         }
     }

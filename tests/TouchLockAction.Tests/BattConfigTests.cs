@@ -160,7 +160,7 @@ namespace TouchLockAction.Tests
                     Ui.Click(picker, "buttonBlueUp");
                     Assert.Equal(100, Ui.Get<NumericUpDown>(picker, "BlueNumericUpDown").Value);
                     byButton = BCSettings.LowColor;
-                    // The palette shows the pure hue of the colour: red for (200, 100, 100), whose hue is 1.
+                    // The palette shows the pure hue of the colour: red for (200, 100, 100), whose hue is 0.
                     picker.Refresh();
                     palette = Ui.Get<Bitmap>(picker, "m_backBuffer").GetPixel(150, 220);
                     Ui.MouseDown(picker, 150, 220);

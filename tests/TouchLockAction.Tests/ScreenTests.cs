@@ -136,6 +136,9 @@ namespace TouchLockAction.Tests
                 Ui.Get<TextBox>(form, "textBoxCmdOrientation2").Text = "Unlock";
                 Next<CapacitiveForm>(form);
                 Assert.Equal("Unlock", Ui.Key("LockSettings").GetValue("CmdOrientation2"));
+                // Closing the screen stops its reading.
+                form.Close();
+                Assert.False(Ui.Get<Timer>(form, "timerGSensor").Enabled);
             });
         }
 

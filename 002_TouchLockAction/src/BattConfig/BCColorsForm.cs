@@ -582,6 +582,7 @@ namespace BattConfig
 					else
 						BCSettings.ClockBackImageLandscape = "";
 				}
+				o.Dispose();
 				AutoSave();
 			} 
 			catch (Exception ex) 

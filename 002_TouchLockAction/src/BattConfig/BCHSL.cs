@@ -142,9 +142,10 @@ namespace BattConfig {
                 maxMinMid = (double) (minVal+maxVal)/2d;
                 l = maxMinMid;
 
-                // Black returns early and keeps the previous hue and saturation; only the level
-                // was computed, and it is not stored.
+                // Black returns early and keeps the previous hue; saturation and level become 0.
                 if (maxMinMid <= 0d) {
+                    m_Saturation = 0d;
+                    m_Level = 0d;
                     return;
                 }
                 
@@ -152,11 +153,13 @@ namespace BattConfig {
                  double max_min=(double)maxVal-minVal;
                  s = max_min;
 
-                // Greys have zero chroma and also return early, so a grey leaves all three fields
-                // unchanged.
+                // Greys have zero chroma and also return early; they keep the previous hue and
+                // store their level with no saturation.
                 if (s > 0d) {
                     s /=  (maxMinMid <= .5) ? maxVal + minVal : 2 - maxVal - minVal;
                 } else {
+                    m_Saturation = 0d;
+                    m_Level = l;
                     return;
                 }
 
@@ -165,8 +168,7 @@ namespace BattConfig {
                 deltaG = (maxVal - g) / delta;
                 deltaB = (maxVal - b) / delta;
 
-                // Hue comes out in sixths. Pure red gives 5 + 1 = 6, so the result is 1.0 rather
-                // than 0.
+                // Hue comes out in sixths. Pure red gives 5 + 1 = 6, which wraps to 0.
                 if (r == maxVal) {
                     h =  (g == minVal) ? 5d + deltaB : 1d - deltaG;
                 } else if (g == maxVal) {
@@ -175,7 +177,7 @@ namespace BattConfig {
                     h = (r == minVal) ? 3d + deltaG : 5d - deltaR;
                 }
 
-                h = (double) h / 6d;
+                h = (double) h / 6d % 1d;
 
                 m_Hue = h;
                 m_Level = l;
@@ -184,7 +186,7 @@ namespace BattConfig {
         }
 
         /// <summary>
-        /// A fresh instance stays at zero on black or grey input.
+        /// A fresh instance takes hue 0 on black or grey input.
         /// </summary>
         public BCHSL(Color color) {
             this.ColorValue = color;

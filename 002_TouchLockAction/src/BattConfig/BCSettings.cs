@@ -625,8 +625,10 @@ namespace BattConfig
                 if (!logDebugInitialized) {
                     logDebugInitialized = true;
                     // Going through the setter also writes the value back to the registry and
-                    // pushes it to BCLog.LogDebug.
+                    // pushes it to BCLog.LogDebug; loading it is no change, so the flag is kept.
+                    bool changed = settingsChanged;
                     LogDebug = GetRegValue("LogDebug", logdebug);
+                    settingsChanged = changed;
                 }
                 return logdebug;
             }

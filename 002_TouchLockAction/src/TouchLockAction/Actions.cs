@@ -191,7 +191,7 @@ namespace TouchLockAction
       }
       // Dummy reference to prevent compiler optimization.
       int[] data2 = (int[])o[1];
-      dummyInts += data2[2];
+      if (data2 != null) dummyInts += data2[2];
       Thread.Sleep(10000);
       o = null;
       GC.Collect();

@@ -71,6 +71,7 @@ namespace BattConfig
       {
         components.Dispose();
       }
+      if( disposing && m_backBuffer != null ) m_backBuffer.Dispose();
       base.Dispose( disposing );
     }
 
@@ -358,7 +359,7 @@ namespace BattConfig
           m_hsl.ColorValue = m_behindColor;
           m_hsl.Saturation = 1;
           m_hsl.Level = 0.5;
-          g.FillRectangle( new SolidBrush( m_hsl.ColorValue ), m_paletteRectangle );
+          using ( SolidBrush brush = new SolidBrush( m_hsl.ColorValue ) ) g.FillRectangle( brush, m_paletteRectangle );
           Rectangle rect = new Rectangle( m_paletteRectangle.X, m_paletteRectangle.Y, m_paletteRectangle.Width + m_paletteRectangle.X, m_paletteRectangle.Height + m_paletteRectangle.Y);
           // The target rectangle is built from X, Y, Width + X and Height + Y, so the imaging Draw
           // call reads the four fields as left, top, right and bottom rather than as a width and

@@ -74,7 +74,7 @@ namespace TouchLockAction
 		/// Starts at -1 so the first tick repaints the label for any value the sensor can report
 		/// from 0 up.
 		/// </summary>
-		private static int prevValue = -1;
+		private int prevValue = -1;
 
 		/// <summary>
 		/// Clean up any resources being used.
@@ -95,6 +95,7 @@ namespace TouchLockAction
 		{
 			System.ComponentModel.ComponentResourceManager resources = 
 				new System.ComponentModel.ComponentResourceManager(typeof(CapacitiveForm));
+			this.components = new System.ComponentModel.Container();
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuItemPrevious = new System.Windows.Forms.MenuItem();
 			this.menuItemNext = new System.Windows.Forms.MenuItem();
@@ -123,7 +124,7 @@ namespace TouchLockAction
 			this.checkBoxTF3DWorkaround = new System.Windows.Forms.CheckBox();
 			this.button1 = new SmartControl.SmartButton();
 			this.labelNavSensorValue = new System.Windows.Forms.Label();
-			this.timerNavSensor = new System.Windows.Forms.Timer();
+			this.timerNavSensor = new System.Windows.Forms.Timer(this.components);
 			this.labelUnknownText = new System.Windows.Forms.Label();
 			this.labelLeftRightText = new System.Windows.Forms.Label();
 			this.labelLeftLeftText = new System.Windows.Forms.Label();

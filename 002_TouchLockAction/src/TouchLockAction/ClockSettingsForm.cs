@@ -42,6 +42,7 @@ namespace TouchLockAction
 				// and a width above 100 means the stripe, whose width is the screen height (for
 				// example 640). Any other width, such as the 48 set by battery-clock mode, means
 				// the battery clock.
+				checkBoxStealthMode.Checked = checkBoxBattStripe.Checked = checkBoxBattClock.Checked = false;
 				if(BattConfig.BCSettings.ClockWidth == 1){
 					checkBoxStealthMode.Checked = true;
 				}

@@ -15,7 +15,7 @@ public class KeyboardForm : Form {
 	/// Starts at -2, a value the registry read never yields (the default is -1), so the first tick
 	/// always updates the label even when the slider position is unknown.
 	/// </summary>
-	static int prevKeyboard = -2;
+	int prevKeyboard = -2;
 
 	System.ComponentModel.IContainer components;
 	MainMenu mainMenu1;
@@ -53,6 +53,7 @@ public class KeyboardForm : Form {
 
 	void InitializeComponent () {
 		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager (typeof (KeyboardForm));
+		components = new System.ComponentModel.Container ();
 		mainMenu1 = new MainMenu ();
 		menuItemPrevious = new MenuItem ();
 		menuItemNext = new MenuItem ();
@@ -61,7 +62,7 @@ public class KeyboardForm : Form {
 		checkBoxUseSlider = new CheckBox ();
 		labelCaption = new Label ();
 		labelKeyboardPosition = new Label ();
-		timerKeyboard = new Timer ();
+		timerKeyboard = new Timer (components);
 		labelOut = new Label ();
 		labelIn = new Label ();
 		labelUnknown = new Label ();
@@ -273,9 +274,7 @@ public class KeyboardForm : Form {
 		// DWORD; a value of another type would throw here inside the tick handler.
 		int keyboard = (int)keyboardKey.GetValue ("IsSlideOut", -1);
 		// Skipping unchanged readings keeps the 500 ms poll from rewriting the label twice a
-		// second. Because prevKeyboard is static, a form created after a close starts from the
-		// last seen value and keeps the label text its resources gave it until the position next
-		// changes.
+		// second.
 		if (keyboard == prevKeyboard) return;
 		prevKeyboard = keyboard;
 		// The captions come from the hidden-style labels labelIn, labelOut and labelUnknown, so

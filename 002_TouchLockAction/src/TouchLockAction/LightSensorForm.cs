@@ -29,10 +29,9 @@ namespace TouchLockAction
 		/// </summary>
 		private static RegistryKey statusKey = Registry.CurrentUser.OpenSubKey("Software\\VelvoTec\\Status", true);
 		/// <summary>
-		/// Static, so a form recreated after closing will not redraw a reading equal to the last
-		/// one shown.
+		/// Kept per form, so a form recreated after closing shows the reading again.
 		/// </summary>
-		private static int prevValue = -1;
+		private int prevValue = -1;
 
 		// Static method to create the light sensor form.
 		public static LightSensorForm GetInstance()
@@ -67,8 +66,11 @@ namespace TouchLockAction
 		{
 			try
 			{
-				// The "use" box is derived from a positive delay rather than stored on its own.
-				checkBoxUseLightSensor.Checked = (Settings.UnlockOnLightSensorTime > 0);
+				// The "use" box is derived from a positive delay rather than stored on its own. Setting
+				// it can run the change handler, so the saved delay is put back afterwards.
+				int time = Settings.UnlockOnLightSensorTime;
+				checkBoxUseLightSensor.Checked = (time > 0);
+				Settings.UnlockOnLightSensorTime = time;
 				checkBoxUnlockOnLightSensor.Checked = Settings.UnlockOnLightSensor;
 				numericUpDownUnlockOnLightSensorTime.Text = Settings.Int2String(Settings.UnlockOnLightSensorTime);
 				numericUpDownUnlockOnLightMinimumValue.Text = Settings.Int2String(Settings.UnlockOnLightMinimumValue);
@@ -169,6 +171,7 @@ namespace TouchLockAction
 		private void InitializeComponent()
 		{
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(LightSensorForm));
+			this.components = new Container();
 			this.mainMenu1 = new MainMenu();
 			this.menuItemPrevious = new MenuItem();
 			this.menuItemNext = new MenuItem();
@@ -180,7 +183,7 @@ namespace TouchLockAction
 			this.labelCaption = new Label();
 			this.checkBoxUseLightSensor = new CheckBox();
 			this.labelLightSensorValue = new Label();
-			this.timerLightSensor = new Timer();
+			this.timerLightSensor = new Timer(this.components);
 			this.SuspendLayout();
 			// 
 			// mainMenu1

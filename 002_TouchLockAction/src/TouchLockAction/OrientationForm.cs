@@ -52,7 +52,7 @@ namespace TouchLockAction
         private static RegistryKey statusKey =
                 Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\VelvoTec\Status", true);
 
-        private static int prevValue = -1;
+        private int prevValue = -1;
 
         /// <summary>
         /// OrientationForm Constructor
@@ -63,7 +63,7 @@ namespace TouchLockAction
             Init();
 
             // Attached after Init so loading the saved state into the checkbox does not run the
-            // handler, which would overwrite CmdOrientationTime with 5000 or 0.
+            // handler on the first Init; later ones put the saved time back themselves.
             checkBoxUseGSensor.CheckStateChanged += new EventHandler(checkBoxUseGSensor_CheckStateChanged);
             timerGSensor.Enabled = true;
         }
@@ -84,6 +84,7 @@ namespace TouchLockAction
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OrientationForm));
+            this.components = new System.ComponentModel.Container();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItemPrevious = new System.Windows.Forms.MenuItem();
             this.menuItemNext = new System.Windows.Forms.MenuItem();
@@ -105,7 +106,7 @@ namespace TouchLockAction
             this.button2 = new SmartControl.SmartButton();
             this.button3 = new SmartControl.SmartButton();
             this.button4 = new SmartControl.SmartButton();
-            this.timerGSensor = new System.Windows.Forms.Timer();
+            this.timerGSensor = new System.Windows.Forms.Timer(this.components);
             this.labelUnknown = new System.Windows.Forms.Label();
             this.labelFaceUp = new System.Windows.Forms.Label();
             this.labelFaceDown = new System.Windows.Forms.Label();
@@ -383,8 +384,10 @@ namespace TouchLockAction
             try
             {
                 // Sensing has no setting of its own; it is on exactly when the check time is above
-                // zero.
-                checkBoxUseGSensor.Checked = (Settings.CmdOrientationTime > 0);
+                // zero. Setting the box can run the change handler, so the saved time is put back.
+                int time = Settings.CmdOrientationTime;
+                checkBoxUseGSensor.Checked = (time > 0);
+                Settings.CmdOrientationTime = time;
                 checkBoxCmdOrientationWhenUnlocked.Checked = Settings.CmdOrientationWhenUnlocked;
                 numericUpDownCmdOrientationTime.Text = Settings.Int2String(Settings.CmdOrientationTime);
                 numericUpDownCmdOrientationSequence1.Text = Settings.Int2String(Settings.CmdOrientationSequence1);

@@ -90,9 +90,9 @@ namespace TouchLockAction
                     } else if (arg.Equals("Exec", StringComparison.InvariantCultureIgnoreCase)) {
                         // extract extra parameter
                         i++;
-                        // Exec takes the next argument as the command; if Exec is last, this index
-                        // is out of range and throws.
-                        String cmdarg = args[i];
+                        // Exec takes the next argument as the command; if Exec is last, the command
+                        // is empty and its start fails with the error box below.
+                        String cmdarg = i < l ? args[i] : "";
                         // Quotes are replaced by spaces and trimmed off, so a quoted path is run
                         // without its quotes.
                         cmdarg = cmdarg.Replace('"', ' ');

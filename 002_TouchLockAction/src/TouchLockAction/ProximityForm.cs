@@ -18,7 +18,7 @@ namespace TouchLockAction {
         /// Last sensor value shown; starts at -1, the same default the tick uses for a missing
         /// value, so a missing value is never shown until a real one has appeared.
         /// </summary>
-        private static int prevValue = -1;
+        private int prevValue = -1;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label labelCaption;
@@ -67,13 +67,14 @@ namespace TouchLockAction {
         /// </summary>
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProximityForm));
+            this.components = new System.ComponentModel.Container();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItemIndex = new System.Windows.Forms.MenuItem();
             this.menuItemNext = new System.Windows.Forms.MenuItem();
             this.labelCaption = new System.Windows.Forms.Label();
             this.labelProximitySensorValue = new System.Windows.Forms.Label();
             this.checkBoxUseProximitySensor = new System.Windows.Forms.CheckBox();
-            this.timerProximity = new System.Windows.Forms.Timer();
+            this.timerProximity = new System.Windows.Forms.Timer(this.components);
             this.numericUpDownProximitySensorTime = new System.Windows.Forms.NumericUpDown();
             this.labelProximitySensorTime = new System.Windows.Forms.Label();
             this.textBoxCmdProximityNear = new System.Windows.Forms.TextBox();

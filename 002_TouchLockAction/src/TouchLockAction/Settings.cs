@@ -149,12 +149,11 @@ namespace TouchLockAction
 
             set
             {
-                if (phoneType < 1 || phoneType > 8)
+                if (value < 1 || value > 8)
                 {
-                    phoneType = 1;
+                    value = 1;
                 }
-                // The value stored is the incoming one. The range check above only looks at the
-                // current field.
+                // An out-of-range value is stored as 1.
                 phoneType = SetRegValue("PhoneType", value, phoneType);
             }
         }

@@ -42,7 +42,7 @@ namespace TouchLockAction
 		/// Starts at -2, a value the read never returns (missing value gives -1), so the first tick
 		/// always updates the label.
 		/// </summary>
-		private static int prevStylusOut = -2; // Previous StylusOut value;
+		private int prevStylusOut = -2; // Previous StylusOut value;
 		#endregion
 
 		public StylusForm()
@@ -171,6 +171,7 @@ namespace TouchLockAction
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StylusForm));
+			this.components = new System.ComponentModel.Container();
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuItemPrevious = new System.Windows.Forms.MenuItem();
 			this.menuItemNext = new System.Windows.Forms.MenuItem();
@@ -181,7 +182,7 @@ namespace TouchLockAction
 			this.labelStylusOutInToggleTime = new System.Windows.Forms.Label();
 			this.labelCaption = new System.Windows.Forms.Label();
 			this.labelStylusPosition = new System.Windows.Forms.Label();
-			this.timerStylusSensor = new System.Windows.Forms.Timer();
+			this.timerStylusSensor = new System.Windows.Forms.Timer(this.components);
 			this.labelUnknown = new System.Windows.Forms.Label();
 			this.labelIn = new System.Windows.Forms.Label();
 			this.labelOut = new System.Windows.Forms.Label();
