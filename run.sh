@@ -28,9 +28,9 @@ display() {
 
 exe() {
   case "$1" in
-    TouchLockAction) echo "$root/002_TouchLockAction/src/TouchLockAction/bin/Debug/net48/TouchLockAction.exe" ;;
-    BattConfig) echo "$root/002_TouchLockAction/src/BattConfig/bin/Debug/net48/BattConfig.exe" ;;
-    SmartControlExample) echo "$root/001_SmartControl/example/bin/Debug/net48/SmartControlExample.exe" ;;
+    TouchLockAction) echo "$root/TouchLockAction/bin/Debug/net48/TouchLockAction.exe" ;;
+    BattConfig) echo "$root/BattConfig/bin/Debug/net48/BattConfig.exe" ;;
+    SmartControlExample) echo "$root/SmartControl.Example/bin/Debug/net48/SmartControlExample.exe" ;;
     LockTool) echo "$root/stubs/LockTool/bin/Debug/net48/LockTool.exe" ;;
   esac
 }

@@ -39,7 +39,7 @@ namespace TouchLockAction.Tests
         {
             // BattConfig.exe holds its own copy of the battery-clock screens.
             Assembly battConfig = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "../../../../../002_TouchLockAction/src/BattConfig/bin/Debug/net48/BattConfig.exe"));
+                "../../../../../BattConfig/bin/Debug/net48/BattConfig.exe"));
             Type indexType = battConfig.GetType("BattConfig.BCIndexForm");
             Type aboutType = battConfig.GetType("BattConfig.BCAboutBoxForm");
             bool aboutShown = false;
