@@ -47,7 +47,7 @@ namespace BattConfig
         BCLog.Debug("Buffer length: " + bufLen);
         // The imaging factory is created by its COM class ID. If this step or the image load
         // fails, the error is only logged and m_imagingImage stays null.
-        BCIImagingFactory imagingFactory = (BCIImagingFactory)( Activator.CreateInstance(Type.GetTypeFromCLSID( new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"))) );
+        IImagingFactory imagingFactory = (IImagingFactory)( Activator.CreateInstance(Type.GetTypeFromCLSID( new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"))) );
         imagingFactory.CreateImageFromBuffer( buffer, bufLen, BufferDisposalFlag.BufferDisposalFlagNone, out m_imagingImage );
         BCLog.Debug("CreateImageFromBuffer finished");
       }

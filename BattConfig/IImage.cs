@@ -50,7 +50,7 @@ namespace BattConfig
   [Guid("327ABDA7-072B-11D3-9D7B-0000F81EF32E"),
   ComImport(),
   InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-  public interface BCIImagingFactory
+  public interface IImagingFactory
   {
     uint CreateImageFromStream();
 
