@@ -54,8 +54,8 @@ namespace BattConfig
         #region Windows Form Designer generated code
 
         ///// <summary>
-        ///// Erforderliche Methode für die Designerunterstützung.
-        ///// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        ///// Required method for Designer support - do not modify
+        ///// the contents of this method with the code editor.
         ///// </summary>
         private void InitializeComponent()
         {
@@ -348,7 +348,7 @@ namespace BattConfig
 		public BCColorsForm()
 		{
 			//
-			// Erforderlich für die Windows Form-Designerunterstützung
+			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
 

@@ -252,7 +252,7 @@ public class KeyboardForm : Form {
 	}
 
 	void menuItemPrevious_Click (object sender, EventArgs e) {
-		//  一番目の画面に戻る
+		// Back to the index screen
 		AutoSave ();
 		// The owner is handed on so the next screen belongs to the same parent as this one. The
 		// save runs before the next screen's InitAndShow so that screen reads current values.

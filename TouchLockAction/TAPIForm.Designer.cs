@@ -18,9 +18,9 @@ namespace TouchLockAction
             base.Dispose(disposing);
         }
 
-        #region Code généré par le Concepteur Windows Form
+        #region Windows Form Designer generated code
         /// <summary>
-        /// Variable nécessaire au concepteur.
+        /// Required designer variable.
         /// </summary>
         private MainMenu mainMenu1;
         private CheckBox checkBoxUseTAPI;
@@ -42,8 +42,8 @@ namespace TouchLockAction
         private CheckBox checkBoxHTCLockAPIWhenBluetoothActive;
 
         /// <summary>
-        /// Méthode requise pour la prise en charge du concepteur - ne modifiez pas
-        /// le contenu de cette méthode avec l'éditeur de code.
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent()
         {
