@@ -163,7 +163,6 @@ namespace BattConfig
         {
             InitializeComponent();
 
-            string strPicturesFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 
             Init();
         }

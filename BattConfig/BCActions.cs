@@ -17,13 +17,8 @@ namespace BattConfig {
         /// too.
         /// </summary>
         public static bool IsPortrait() {
-            int min;
-            int max;
             Rectangle bounds = Screen.PrimaryScreen.Bounds;
-            min = bounds.Height;
-            max = Screen.PrimaryScreen.Bounds.Width;
-
-            return (min >= max);
+            return (bounds.Height >= bounds.Width);
         }
 
         public static void ActionSettingsChanged() {

@@ -416,22 +416,19 @@ namespace BattConfig
 			// Colours are stored as one int with red in the low byte, green in the next and blue
 			// in the third, so 0x0000FF is red here, not blue. Example: 0x204080 gives R=0x80,
 			// G=0x40, B=0x20.
-			int retVal = (color & 0x0000FF) >> 0;
-			return retVal;
+			return color & 0x0000FF;
 		}
 
 		private static int GetG(int color) 
 		{
-			int retVal = (color & 0x00FF00) >> 8;
-			return retVal;
+			return (color & 0x00FF00) >> 8;
 		}
 
 		private static int GetB(int color) 
 		{
 			// Bits above the third byte are masked off, so any alpha or flag byte stored with the
 			// colour is ignored when it is shown.
-			int retVal = (color & 0xFF0000) >> 16;
-			return retVal;
+			return (color & 0xFF0000) >> 16;
 		}
 
 		private void AutoSave() 

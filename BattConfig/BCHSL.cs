@@ -48,7 +48,6 @@ namespace BattConfig {
                 double vsf = 0d;
                 double mid1 = 0d;
                 double mid2 = 0d;
-                byte byteVal = 0;
 
                 // the following implementation is based on 
                 // http://easyrgb.com/index.php?X=MATH&H=12#text12
@@ -56,19 +55,18 @@ namespace BattConfig {
 
                 // When max is zero the colour is black and all channels keep the level value.
                 if (max > 0) {
-                    min = (double) (m_Level + m_Level - max);
-                    double max_min=(double)max-min;
+                    min = m_Level + m_Level - max;
                   // This converts HSL saturation to the HSV form (max-min)/max used to build the
                   // two mid values.
-                  double saturation = (double)max_min/max;
+                  double saturation = (max - min) / max;
                   double hue = (m_Hue * 6d) % 6d;
                   // Hue times six picks one of six 60-degree sectors; a hue of exactly 1 wraps to
                   // sector 0, the same as hue 0.
                   sextant = (int)hue;
-                  fract = (double) ( hue - sextant);
-                  vsf = (double) (max * saturation * fract);
-                  mid1 = (double) (min + vsf);
-                  mid2 = (double) (max - vsf);
+                  fract = hue - sextant;
+                  vsf = max * saturation * fract;
+                  mid1 = min + vsf;
+                  mid2 = max - vsf;
 
                   switch (sextant) {
                       case 0:
@@ -106,22 +104,19 @@ namespace BattConfig {
 
                 // Convert.ToByte rounds and throws when a channel falls outside 0 to 255, so each
                 // channel must stay in 0 to 1.
-                byteVal = System.Convert.ToByte(rd * 255);
-                int R = (int) byteVal;
+                int R = System.Convert.ToByte(rd * 255);
 
-                byteVal = System.Convert.ToByte(gd * 255);
-                int G = (int) byteVal;
+                int G = System.Convert.ToByte(gd * 255);
 
-                byteVal = System.Convert.ToByte(bd * 255);
-                int B = (int) byteVal;
+                int B = System.Convert.ToByte(bd * 255);
 
                 return Color.FromArgb(R, G, B);
             }
 
             set {
-                double r = (double) value.R / 255d;
-                double g = (double) value.G / 255d;
-                double b = (double) value.B / 255d;
+                double r = value.R / 255d;
+                double g = value.G / 255d;
+                double b = value.B / 255d;
                 double maxVal = 0d;
                 double minVal = 0d;
                 double maxMinMid = 0d;
@@ -139,7 +134,7 @@ namespace BattConfig {
                 maxVal = System.Math.Max(maxVal, b);
                 minVal = System.Math.Min(r, g);
                 minVal = System.Math.Min(minVal, b);
-                maxMinMid = (double) (minVal+maxVal)/2d;
+                maxMinMid = (minVal+maxVal)/2d;
                 l = maxMinMid;
 
                 // Black returns early and keeps the previous hue; saturation and level become 0.
@@ -149,9 +144,8 @@ namespace BattConfig {
                     return;
                 }
                 
-                delta = (double) maxVal - minVal;
-                 double max_min=(double)maxVal-minVal;
-                 s = max_min;
+                delta = maxVal - minVal;
+                 s = delta;
 
                 // Greys have zero chroma and also return early; they keep the previous hue and
                 // store their level with no saturation.
@@ -177,7 +171,7 @@ namespace BattConfig {
                     h = (r == minVal) ? 3d + deltaG : 5d - deltaR;
                 }
 
-                h = (double) h / 6d % 1d;
+                h = h / 6d % 1d;
 
                 m_Hue = h;
                 m_Level = l;

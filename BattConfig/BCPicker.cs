@@ -409,7 +409,7 @@ namespace BattConfig
       BlueNumericUpDown.Value = newColor.B;
       // The colour is packed with red in the low byte, green in the next byte and blue in the
       // third; for example R=16, G=32, B=64 gives 16 + 8192 + 4194304 = 4202512.
-      int c = (int)(newColor.R + (newColor.G << 8) + (newColor.B << 16));
+      int c = newColor.R + (newColor.G << 8) + (newColor.B << 16);
       // The value passed to SetInitialized chooses which setting receives the colour; any value
       // outside 1 to 7 updates the fields and saves without storing anything.
       if (what == 1)
@@ -422,23 +422,23 @@ namespace BattConfig
       }
       else if (what == 3)
       {
-        BCSettings.LowColor = (int)c;
+        BCSettings.LowColor = c;
       }
       else if (what == 4)
       {
-        BCSettings.MediumColor = (int)c;
+        BCSettings.MediumColor = c;
       }
       else if (what == 5)
       {
-        BCSettings.HighColor = (int)c;
+        BCSettings.HighColor = c;
       }
       else if (what == 6)
       {
-        BCSettings.ClockForegroundDate = (int)c;
+        BCSettings.ClockForegroundDate = c;
       }
       else if (what == 7)
       {
-        BCSettings.ClockForegroundCPU = (int)c;
+        BCSettings.ClockForegroundCPU = c;
       }
       // Each pick is saved at once, so Cancel closes the dialog but does not undo colours already
       // stored.

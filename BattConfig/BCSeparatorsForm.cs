@@ -243,9 +243,9 @@ namespace BattConfig
 					textBox1.Text = BCSettings.BatteryCurrentIndicator;
 				}
 			}
-			catch (Exception _e)
+			catch (Exception ex)
 			{
-				BCActions.Error(("Error in Init Form: " + _e.Message));
+				BCActions.Error("Error in Init Form: " + ex.Message);
 			}
 			// Set again even after an exception, so later user edits still save.
 			initialized = true;
@@ -280,7 +280,7 @@ namespace BattConfig
 		{
 			BCLog.Debug("AutoSave()");
 			// Skips saves raised while InitializeComponent or Init fill the text box.
-			if (!(initialized))
+			if (!initialized)
 			{
 				BCLog.Debug("AutoSave cancelled, not yet initialized");
 				return;
@@ -322,7 +322,7 @@ namespace BattConfig
 			}
 			catch (Exception ex)
 			{
-				BCActions.Error(("Error in AutoSave: " + ex.Message));
+				BCActions.Error("Error in AutoSave: " + ex.Message);
 			}
 		}
 

@@ -736,10 +736,10 @@ namespace BattConfig
             BCLog.Debug("Export");
             // Writes to the root of the device file system; an existing file is overwritten.
             using (StreamWriter sw = new StreamWriter("\\BattClock.reg.txt")) {
-                string[] strs = lockSettingsKey.GetValueNames();
+                string[] names = lockSettingsKey.GetValueNames();
                 // Sorted so the exported file has a stable order by name.
-                Array.Sort(strs);
-                foreach (string name in strs) {
+                Array.Sort(names);
+                foreach (string name in names) {
                     Object o = lockSettingsKey.GetValue(name);
                     string separator = " = ";
                     // Strings are wrapped in double quotes so Import can tell them from ints;
@@ -864,7 +864,7 @@ namespace BattConfig
             // Expects an int value; a stored value of another type makes the cast below throw.
             object o = lockSettingsKey.GetValue(name, value ? 1 : 0);
             // Any non-zero int reads as true.
-            value = (int)o == 0 ? false : true;
+            value = (int)o != 0;
             if (BCLog.LogDebug) {
                 BCLog.Debug("BCSettings.GetRegValue(" + name + ", " + value + ")");
             }

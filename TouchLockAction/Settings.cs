@@ -1508,7 +1508,7 @@ namespace TouchLockAction
                 logdebug = SetRegValue("LogDebug", value, logdebug);
                 // Keeps the logger's switch in step with the stored setting, so debug output turns
                 // on or off as soon as this is set.
-                TouchLockAction.Log.LogDebug = logdebug;
+                Log.LogDebug = logdebug;
             }
         }
 
@@ -1520,7 +1520,7 @@ namespace TouchLockAction
         public static int NumericUpDown2Int(NumericUpDown numericUpDown)
         {
             // The check skips building the message string when debug logging is off.
-            if (TouchLockAction.Log.LogDebug)
+            if (Log.LogDebug)
             {
                 Log.Debug("NumericUpDown2Int: [" + numericUpDown.Text + "]");
             }
@@ -1540,7 +1540,7 @@ namespace TouchLockAction
                 Actions.Error("Exception: " + e.Message + " of " + numericUpDown.Text);
             }
 
-            if (TouchLockAction.Log.LogDebug)
+            if (Log.LogDebug)
             {
                 Log.Debug("Result: [" + result + "]");
             }
@@ -1555,7 +1555,7 @@ namespace TouchLockAction
         /// <returns>String value.</returns>
         public static string Int2String(int number)
         {
-            if (TouchLockAction.Log.LogDebug)
+            if (Log.LogDebug)
             {
                 Log.Debug("Int2String: [" + number + "]");
             }
@@ -1572,7 +1572,7 @@ namespace TouchLockAction
                 Actions.Error("Exception: " + e.Message + " of " + number);
             }
 
-            if (TouchLockAction.Log.LogDebug)
+            if (Log.LogDebug)
             {
                 Log.Debug("Result: [" + result + "]");
             }
@@ -1635,7 +1635,7 @@ namespace TouchLockAction
                 // Once set, this stays true until AutoSave runs, so several edits are applied
                 // together in one ActionSettingsChanged call.
                 settingsChanged = true;
-                if (TouchLockAction.Log.LogDebug)
+                if (Log.LogDebug)
                 {
                     Log.Debug("Settings.SetRegValue(" + name + ", " + value + ")");
                 }
@@ -1669,7 +1669,7 @@ namespace TouchLockAction
             if (value != currentValue)
             {
                 settingsChanged = true;
-                if (TouchLockAction.Log.LogDebug)
+                if (Log.LogDebug)
                 {
                     Log.Debug("Settings.SetRegValue(" + name + ", " + value + ")");
                 }
@@ -1700,7 +1700,7 @@ namespace TouchLockAction
             if (value != currentValue)
             {
                 settingsChanged = true;
-                if (TouchLockAction.Log.LogDebug)
+                if (Log.LogDebug)
                 {
                     Log.Debug("Settings.SetRegValue(" + name + ", " + value + ")");
                 }
@@ -1740,8 +1740,8 @@ namespace TouchLockAction
             // Any nonzero DWORD reads as true, so a stored 2 or -1 gives true and only 0 gives
             // false. The stored value must be a DWORD, because the cast to int fails for a string
             // or binary entry.
-            value = (((int)r) == 0) ? false : true;
-            if (TouchLockAction.Log.LogDebug)
+            value = (int)r != 0;
+            if (Log.LogDebug)
             {
                 Log.Debug("Settings.GetRegValue(" + name + ", " + value + ")");
             }
@@ -1767,7 +1767,7 @@ namespace TouchLockAction
             // The stored entry must be a DWORD. Any other registry type makes this cast throw
             // while the static fields are being initialized.
             value = (int)lockSettingsKey.GetValue(name, value);
-            if (TouchLockAction.Log.LogDebug)
+            if (Log.LogDebug)
             {
                 Log.Debug("Settings.GetRegValue(" + name + ", " + value + ")");
             }
@@ -1793,7 +1793,7 @@ namespace TouchLockAction
             // The stored entry must be a string value, and a missing one returns the fallback,
             // which is null during static initialization.
             value = (string)lockSettingsKey.GetValue(name, value);
-            if (TouchLockAction.Log.LogDebug)
+            if (Log.LogDebug)
             {
                 Log.Debug("Settings.GetRegValue(" + name + ", " + value + ")");
             }
