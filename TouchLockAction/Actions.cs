@@ -39,44 +39,44 @@ namespace TouchLockAction
         File.Copy(applicationPath + "\\TLA.exe", "\\Windows\\TouchLockAction.exe", true);
 
         CultureInfo ci = CultureInfo.CurrentCulture;
-        string twoLetterISOLanguageName = ci.Name;
-        Log.Debug("CurrentCulture: " + twoLetterISOLanguageName + " " + ci.EnglishName);
+        string cultureName = ci.Name;
+        Log.Debug("CurrentCulture: " + cultureName + " " + ci.EnglishName);
 
         // Falls back from a full culture name to its language part, for example "de-AT" to "de".
-        if (!File.Exists(rsrcPath + "_" + twoLetterISOLanguageName))
+        if (!File.Exists(rsrcPath + "_" + cultureName))
         {
           // Chinese cultures take the parent culture's name instead of the split prefix.
           if (ci.TwoLetterISOLanguageName.Equals("zh"))
           {
             // kludge for zh-CHS/zh-CHT
-            twoLetterISOLanguageName = ci.Parent.Name;
+            cultureName = ci.Parent.Name;
           }
           else
           {
-            string[] list = twoLetterISOLanguageName.Split('-');
+            string[] list = cultureName.Split('-');
 
             if (list.Length > 0)
             {
-              twoLetterISOLanguageName = list[0];
+              cultureName = list[0];
             }
           }
 
-          Log.Debug("Parent Culture: " + twoLetterISOLanguageName + " (" + ci.Parent.Name + ")=" + ci.Parent.EnglishName);
+          Log.Debug("Parent Culture: " + cultureName + " (" + ci.Parent.Name + ")=" + ci.Parent.EnglishName);
         }
 
         // Copies the matching file into a folder named after the culture, the layout satellite
         // resources are loaded from.
-        if (File.Exists(rsrcPath + "_" + twoLetterISOLanguageName))
+        if (File.Exists(rsrcPath + "_" + cultureName))
         {
-          string directory = applicationPath + "\\" + twoLetterISOLanguageName;
+          string directory = applicationPath + "\\" + cultureName;
 
           if (!Directory.Exists(directory))
           {
             Directory.CreateDirectory(directory);
           }
 
-          string path1 = rsrcPath + "_" + twoLetterISOLanguageName;
-          string path2 = applicationPath + "\\" + twoLetterISOLanguageName + "\\TouchLockAction.resources.dll";
+          string path1 = rsrcPath + "_" + cultureName;
+          string path2 = applicationPath + "\\" + cultureName + "\\TouchLockAction.resources.dll";
           Log.Debug("File.Copy: " + path1 + "-> [" + path2 + "]");
           File.Copy(path1, path2, true);
         }
@@ -175,9 +175,9 @@ namespace TouchLockAction
 
       try
       {
-        const int THOUSAND = 512;
-        o = new object[THOUSAND];
-        for (int i = 0; i < THOUSAND; i++)
+        const int BLOCKS = 512;
+        o = new object[BLOCKS];
+        for (int i = 0; i < BLOCKS; i++)
         {
           //allocate approx 1Mb if ints
           int[] data = new int[256 * 1024]; // Approx 1 Mb  = 262144*4 Bytes

@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-// Namespace: TouchLockAction
 namespace TouchLockAction
 {
 	
@@ -137,12 +136,12 @@ namespace TouchLockAction
 				// input method list; with three methods the array holds four names and method k
 				// sits at index k.
 				sipNames = new string[inputPanel1.InputMethods.Count + 1];
-				int num = 0;
-				sipNames[num] = "";
+				int index = 0;
+				sipNames[index] = "";
 				foreach (Microsoft.WindowsCE.Forms.InputMethod inputMethod in inputPanel1.InputMethods)
 				{
-					num++;
-					sipNames[num] = inputMethod.Name;
+					index++;
+					sipNames[index] = inputMethod.Name;
 				}
 			}
 			// Every DomainUpDown gets the same list in the same order, so a control's
@@ -159,22 +158,18 @@ namespace TouchLockAction
 		/// </summary>
 		private int findSipIndex(string sipName)
 		{
-			int num = 0;
-			string[] sipNames = this.sipNames;
-			int result;
+			int index = 0;
 			foreach (string text in sipNames)
 			{
 				// Calls Equals on the array element, so a null saved name matches nothing and
 				// falls through to 0.
 				if (text.Equals(sipName))
 				{
-					result = num;
-					return result;
+					return index;
 				}
-				num++;
+				index++;
 			}
-			result = 0;
-			return result;
+			return 0;
 		}
 
 		public SIPForm()
