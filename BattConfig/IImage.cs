@@ -34,7 +34,7 @@ namespace BattConfig
     uint Draw(
       IntPtr hdc, 
       ref System.Drawing.Rectangle dstRect, 
-      IntPtr NULL);
+      IntPtr srcRect);
 
     uint PushIntoSink();
 
