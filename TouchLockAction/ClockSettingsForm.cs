@@ -112,9 +112,9 @@ namespace TouchLockAction
 				BattConfig.BCSettings.ClockBackground = 0;
 				BattConfig.BCSettings.ClockForegroundDate = 0;
 				BattConfig.BCSettings.ClockForegroundTime = 0;
-				BattConfig.BCSettings.BattClockInfo1 = 0;
-				BattConfig.BCSettings.BattClockInfo2 = 0;
-				BattConfig.BCSettings.BattClockInfo3 = 0;
+				BattConfig.BCSettings.BattClockInfo1 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
+				BattConfig.BCSettings.BattClockInfo2 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
+				BattConfig.BCSettings.BattClockInfo3 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
 				BattConfig.BCSettings.ClockBackImage = "";
 				BattConfig.BCSettings.ClockBackImageLandscape = "";
 
@@ -147,9 +147,9 @@ namespace TouchLockAction
 				BattConfig.BCSettings.ClockBackground = 0;
 				BattConfig.BCSettings.ClockForegroundDate = 255;
 				BattConfig.BCSettings.ClockForegroundTime = 255;
-				BattConfig.BCSettings.BattClockInfo1 = 0;
-				BattConfig.BCSettings.BattClockInfo2 = 0;
-				BattConfig.BCSettings.BattClockInfo3 = 0;
+				BattConfig.BCSettings.BattClockInfo1 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
+				BattConfig.BCSettings.BattClockInfo2 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
+				BattConfig.BCSettings.BattClockInfo3 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
 				BattConfig.BCSettings.ClockBackImage = "";
 				BattConfig.BCSettings.ClockBackImageLandscape = "";
 
@@ -181,9 +181,9 @@ namespace TouchLockAction
 				BattConfig.BCSettings.ClockForegroundTime = 16777215;
 				BattConfig.BCSettings.ClockBackImage = "";
 				BattConfig.BCSettings.ClockBackImageLandscape = "";
-				BattConfig.BCSettings.BattClockInfo1 = 1;
-				BattConfig.BCSettings.BattClockInfo2 = 5;
-				BattConfig.BCSettings.BattClockInfo3 = 0;
+				BattConfig.BCSettings.BattClockInfo1 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_24HH_MM;
+				BattConfig.BCSettings.BattClockInfo2 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_BATT;
+				BattConfig.BCSettings.BattClockInfo3 = (int)BattConfig.BCSettings.EClockInfo.CLOCKINFO_EMPTY;
 
 				AutoSave();
 				BattConfig.BCSettings.AutoSave();
