@@ -500,7 +500,7 @@ namespace TouchLockAction
 			InitializeComponent();
 			// Init runs before the CheckStateChanged handler is attached. Setting the check box
 			// here therefore cannot overwrite the stored toggle time with 3000 or 0. Later Init
-			// calls from InitAndShow do run with the handler attached.
+			// calls from InitAndShow run with the handler attached and put the saved time back.
 			Init();
 			checkBoxUseNavSensor.CheckStateChanged +=
 				new System.EventHandler(checkBoxUseNavSensor_CheckStateChanged);
@@ -523,9 +523,12 @@ namespace TouchLockAction
 
 			try 
 			{ 
-				// A toggle time of zero means the navigation sensor is off.
+				// A toggle time of zero means the navigation sensor is off. Setting the box can run
+				// the change handler, so the saved time is put back.
+				int time = Settings.CapacitiveToggleTime;
 				checkBoxUseNavSensor.Checked                    
-							= (Settings.CapacitiveToggleTime > 0);
+							= (time > 0);
+				Settings.CapacitiveToggleTime = time;
 				checkBoxUseZoombar.Checked                      
 							= Settings.UseZoombar;
 				checkBoxCapacitiveCommandsWhenUnlocked.Checked
